@@ -1,0 +1,32 @@
+using System;
+using System.IO;
+using UnityEngine;
+public class JsonRead : MonoBehaviour
+{
+
+    
+    /// <summary>
+    /// Returns null when the file is missing or empty. filepath is appended as is, so it must begin
+    /// with a separator, e.g. "/data.json".
+    /// </summary>
+    public static KHouse LoadJsonFormFile(String filepath)        //加载Json文件KHouse类
+    {
+        String path = Application.persistentDataPath + filepath;
+        if (!File.Exists(path))
+        {
+            return null;
+        }
+        StreamReader streamReader = new StreamReader(path);
+        if (streamReader != null)
+        {
+            string str = streamReader.ReadToEnd();
+            if (str.Length > 0)
+            {
+                KHouse builddata = JsonUtility.FromJson<KHouse>(str);
+                return builddata;
+            }
+        }
+        return null;
+    }
+
+}

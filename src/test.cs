@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no members, so attaching it to an object changes nothing.
+/// </summary>
+public class test : MonoBehaviour {
+
+}
