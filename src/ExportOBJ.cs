@@ -153,7 +153,7 @@ public class ExportOBJ : MonoBehaviour
 		sb.Append("\n");
 		foreach (Vector3 v in meh.normals)
 		{
-			Vector3 wv = mf.transform.TransformPoint(v);
+			Vector3 wv = mf.transform.TransformDirection(v);
 			sb.Append(string.Format("vn {0} {1} {2}\n", new object[] {-wv.x, wv.y, wv.z}));
 		}
 		sb.Append("\n");
