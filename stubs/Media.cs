@@ -125,13 +125,6 @@ namespace UnityEngine
             set => subMeshes = Enumerable.Range(0, value).Select(i => i < subMeshes.Count ? subMeshes[i] : new int[0]).ToList();
         }
 
-        /// <summary>Setting it leaves one submesh with these triangles.</summary>
-        public int[] triangles
-        {
-            get => subMeshes.SelectMany(t => t).ToArray();
-            set => subMeshes = new List<int[]> { value };
-        }
-
         public void SetTriangles(int[] triangles, int submesh) => subMeshes[submesh] = triangles;
 
         public int[] GetTriangles(int submesh) => subMeshes[submesh];

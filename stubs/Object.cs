@@ -29,8 +29,6 @@ namespace UnityEngine
             clone.transform.rotation = source.transform.rotation;
             return clone;
         }
-
-        public override string ToString() => name + " (" + GetType().Name + ")";
     }
 
     public class Component : Object
