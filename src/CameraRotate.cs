@@ -22,8 +22,9 @@ public class CameraRotate : MonoBehaviour
         ismove = false;
         transform.position = _referenceObj.transform.position;
         Vector3 angles = transform.eulerAngles;
-        x = angles.x;
-        y = angles.y;
+        // The angles are kept before the 0.2 scale in LateUpdate: yaw in x, pitch in y.
+        x = angles.y / 0.2f;
+        y = (angles.x > 180 ? angles.x - 360 : angles.x) / 0.2f;
     }
     void Update()
     {

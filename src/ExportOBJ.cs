@@ -110,7 +110,7 @@ public class ExportOBJ : MonoBehaviour
 					
 					try
 					{    //Copy the source file
-						System.IO.File.Copy(kvp.Value.textureName, destinationFile);
+						System.IO.File.Copy(kvp.Value.textureName, destinationFile, true);
 					}
 					catch
 					{
@@ -176,7 +176,7 @@ public class ExportOBJ : MonoBehaviour
 				objMaterial.name = sharedMaterials[material].name;
 				
 				if (sharedMaterials[material].mainTexture)
-					objMaterial.textureName = sharedMaterials[material].mainTexture.ToString();
+					objMaterial.textureName = sharedMaterials[material].mainTexture.name;
 				else
 					objMaterial.textureName = null;
 				
@@ -193,8 +193,11 @@ public class ExportOBJ : MonoBehaviour
 			for (int i = 0; i < triangles.Length; i += 3)
 			{
 				//Because we inverted the x-component, we also needed to alter the triangle winding.
-				sb.Append(string.Format("f {1}/{1}/{1} {0}/{0}/{0} {2}/{2}/{2}\n",
-					triangles[i] + 1 + ExportOBJ.vertexOffset, triangles[i + 1] + 1 + ExportOBJ.normalOffset, triangles[i + 2] + 1 + ExportOBJ.uvOffset));
+				// Each corner is vertex/uv/normal, every index with its own offset.
+				sb.Append(string.Format("f {1}/{4}/{7} {0}/{3}/{6} {2}/{5}/{8}\n", new object[] {
+					triangles[i] + 1 + ExportOBJ.vertexOffset, triangles[i + 1] + 1 + ExportOBJ.vertexOffset, triangles[i + 2] + 1 + ExportOBJ.vertexOffset,
+					triangles[i] + 1 + ExportOBJ.uvOffset, triangles[i + 1] + 1 + ExportOBJ.uvOffset, triangles[i + 2] + 1 + ExportOBJ.uvOffset,
+					triangles[i] + 1 + ExportOBJ.normalOffset, triangles[i + 1] + 1 + ExportOBJ.normalOffset, triangles[i + 2] + 1 + ExportOBJ.normalOffset}));
 			}
 		}
 		// OBJ indices are 1-based and global across groups. If the first mesh has 24 vertices,

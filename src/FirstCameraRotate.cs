@@ -23,8 +23,9 @@ public class FirstCameraRotate : MonoBehaviour
 				// Each time this mode is enabled, the camera snaps to the reference object.
 				transform.position = _referenceObj.transform.position;	
 				Vector3 angles = transform.eulerAngles;	
-				x = angles.x;					
-				y = angles.y;					
+				// The angles are kept before the 0.2 scale in LateUpdate: yaw in x, pitch in y.
+				x = angles.y / 0.2f;
+				y = (angles.x > 180 ? angles.x - 360 : angles.x) / 0.2f;
 		}	
 		void Update ()
 		{

@@ -16,7 +16,7 @@ public class JsonRead : MonoBehaviour
         {
             return null;
         }
-        StreamReader streamReader = new StreamReader(path);
+        using StreamReader streamReader = new StreamReader(path);
         if (streamReader != null)
         {
             string str = streamReader.ReadToEnd();

@@ -27,10 +27,11 @@ public class Loading : MonoBehaviour {
     /// </summary>
     IEnumerator DownLoadAssetAndScene(string path)
     {
-        WWW asset = new WWW(path);
+        using WWW asset = new WWW(path);
 
         yield return asset;
         AssetBundle bundle = asset.assetBundle;
+        if (bundle == null) throw new System.Exception("WWW DownError" + asset.error);
         txt.text = "第一";
         Instantiate(bundle.LoadAsset("pro1.prefab"));
         // Unload(false) frees the bundle and leaves the instantiated objects in place.
@@ -42,10 +43,11 @@ public class Loading : MonoBehaviour {
     {
 
         yield return new WaitForSeconds(2);
-        WWW asset = new WWW(path);
+        using WWW asset = new WWW(path);
 
         yield return asset;
         AssetBundle bundle = asset.assetBundle;
+        if (bundle == null) throw new System.Exception("WWW DownError" + asset.error);
         txt.text = "第二";
         Instantiate(bundle.LoadAsset("pro2.prefab"));
         bundle.Unload(false);
@@ -55,10 +57,11 @@ public class Loading : MonoBehaviour {
     IEnumerator DownLoadAssetAndScene3(string path)
     {
         yield return new WaitForSeconds(2);
-        WWW asset = new WWW(path);
+        using WWW asset = new WWW(path);
 
         yield return asset;
         AssetBundle bundle = asset.assetBundle;
+        if (bundle == null) throw new System.Exception("WWW DownError" + asset.error);
         txt.text = "第三";
         Instantiate(bundle.LoadAsset("pro3.prefab"));
         bundle.Unload(false);

@@ -8,10 +8,10 @@ using System.Collections;
 public class NonCacheBundle : MonoBehaviour
 {
 	/// <summary>
-	/// Built once when the type loads; the bundle file is read from StreamingAssets under the data
+	/// Built when it is read, in Start; the bundle file is read from StreamingAssets under the data
 	/// path.
 	/// </summary>
-	public static readonly string BundleURL = "file://" + Application.dataPath + "/StreamingAssets/";
+	public static string BundleURL => "file://" + Application.dataPath + "/StreamingAssets/";
 	private string errlog;
 		
 	private string AssetName = "chuang1";

@@ -150,10 +150,9 @@ namespace UnityEngine
         public Texture mainTexture { get; set; }
     }
 
+    /// <summary>Its name is the image file's path.</summary>
     public class Texture : Object
     {
-        /// <summary>Its name, which is the image file's path.</summary>
-        public override string ToString() => name;
     }
 
     public class Sprite : Object

@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -268,7 +269,16 @@ namespace UnityEngine
     public static class Application
     {
         public static string persistentDataPath { get; set; } = Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH") ?? Directory.GetCurrentDirectory();
-        public static string dataPath { get; set; } = Environment.GetEnvironmentVariable("DATA_PATH") ?? Directory.GetCurrentDirectory();
+        static string data = Environment.GetEnvironmentVariable("DATA_PATH") ?? Directory.GetCurrentDirectory();
+
+        /// <summary>Like the engine, refuses a read from a script's constructor or field initializer.</summary>
+        public static string dataPath
+        {
+            get => new StackTrace().GetFrames().Any(f => f.GetMethod() is ConstructorInfo && typeof(MonoBehaviour).IsAssignableFrom(f.GetMethod().DeclaringType))
+                ? throw new InvalidOperationException("get_dataPath is not allowed to be called from a MonoBehaviour constructor or field initializer, call it in Awake or Start instead.")
+                : data;
+            set => data = value;
+        }
     }
 
     [AttributeUsage(AttributeTargets.Field)]

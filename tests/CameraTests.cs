@@ -87,6 +87,19 @@ public class CameraTests : SceneTest
     }
 
     [Fact]
+    public void RoamStartsFromTheTurnTheCameraHadWhenEnabled()
+    {
+        Host.Run(9);
+        CameraRotate roam = Find<CameraRotate>("Main Camera");
+        roam.transform.rotation = Quaternion.Euler(-2, 120, 0);
+        roam.enabled = false;
+        roam.enabled = true;
+        Tap();
+        Assert.Equal("(358.00, 120.00, 0.00)", roam.transform.eulerAngles.ToString());
+        Assert.Equal("(15.00, 30.00, 0.00)", GameObject.Find("First Camera").transform.eulerAngles.ToString());
+    }
+
+    [Fact]
     public void IntroFlyInMovesAfterThreeSecondsAndHandsOverAtEightAndAHalf()
     {
         Transform first = GameObject.Find("First Camera").transform;

@@ -66,6 +66,10 @@ public class FileTests : SceneTest
         Assert.Contains("map_Kd wall.png", mtl);
         Assert.True(File.Exists(Path.Combine(dir, "wall.png")));
 
+        GameObject.Find("Room").GetComponent<MeshFilter>().sharedMesh.uv = new Vector2[0];
+        Find<ExportOBJ>("ExportOBJ").SaveObj();
+        Assert.Equal("f 26/2/26 25/1/25 27/3/27", File.ReadLines(Path.Combine(dir, "House.obj")).SkipWhile(l => l != "g Table").First(l => l.StartsWith("f ")));
+
         File.Delete(Path.Combine(dir, "House.obj"));
         foreach (string box in new[] { "Room", "Table", "Marker", "Hidden" })
         {
@@ -116,6 +120,14 @@ public class FileTests : SceneTest
         Host.Run(2.1f);
         Assert.Equal("第三", txt.text);
         Assert.True(GameObject.Find("pro2.prefab(Clone)") && GameObject.Find("pro3.prefab(Clone)"));
+
+        PlayerLoop.Reset();
+        Application.dataPath = Path.Combine(dir, "missing.apk");
+        Scenes.Bundles();
+        Host.Run(Host.Frame);
+        GUI.Click(new Vector2(100, 50));
+        Host.Run(0.1f);
+        Assert.Null(Find<Text>("LoadingText").text);
     }
 
     [Fact]
