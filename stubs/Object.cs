@@ -13,9 +13,6 @@ namespace UnityEngine
 
         public virtual string name { get; set; }
 
-        /// <summary>"NAME (TYPE)", as the engine writes an object.</summary>
-        public override string ToString() => name + " (" + GetType().FullName + ")";
-
         /// <summary>True while the object lives, as <c>if (target)</c> reads it.</summary>
         public static implicit operator bool(Object o) => o != null && !o.destroyed;
 
