@@ -29,7 +29,7 @@ public class CameraRotate : MonoBehaviour
     void Update()
     {
         // Runs only in roam mode (ROMA).
-        if (((StatusControl.ActionStatus)GameObject.Find("ControlObject").GetComponent<StatusControl>().Status) != StatusControl.ActionStatus.ROMA)
+        if (GameObject.Find("ControlObject").GetComponent<StatusControl>().Status != StatusControl.ActionStatus.ROMA)
         {
             return;
         }
@@ -67,7 +67,7 @@ public class CameraRotate : MonoBehaviour
   
     void LateUpdate()
     {
-        if (((StatusControl.ActionStatus)GameObject.Find("ControlObject").GetComponent<StatusControl>().Status) != StatusControl.ActionStatus.ROMA)
+        if (GameObject.Find("ControlObject").GetComponent<StatusControl>().Status != StatusControl.ActionStatus.ROMA)
         {
             return;
         }

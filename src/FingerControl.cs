@@ -101,7 +101,7 @@ public class FingerControl : MonoBehaviour
 
         // Drag and pinch input still changes x, y and distance in other modes. It applies once the
         // status returns to NONE.
-        if ((int)GameObject.Find("ControlObject").GetComponent<StatusControl>().Status != (int)StatusControl.ActionStatus.NONE)
+        if (GameObject.Find("ControlObject").GetComponent<StatusControl>().Status != StatusControl.ActionStatus.NONE)
         {
             return;
         }
@@ -113,7 +113,7 @@ public class FingerControl : MonoBehaviour
     {
        
 
-        if ((int)GameObject.Find("ControlObject").GetComponent<StatusControl>().Status != (int)StatusControl.ActionStatus.NONE)
+        if (GameObject.Find("ControlObject").GetComponent<StatusControl>().Status != StatusControl.ActionStatus.NONE)
         {
             return;
         }

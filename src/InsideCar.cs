@@ -56,7 +56,7 @@ public class InsideCar : MonoBehaviour
 
             }
         }
-        if ((int)GameObject.Find("ControlObject").GetComponent<StatusControl>().Status != (int)StatusControl.ActionStatus.NONE)
+        if (GameObject.Find("ControlObject").GetComponent<StatusControl>().Status != StatusControl.ActionStatus.NONE)
         {
             return;
         }
@@ -71,7 +71,7 @@ public class InsideCar : MonoBehaviour
 
         // Rotation is applied only while the status is NONE. Drags made in other modes still add
         // to x and y in Update, and they take effect when the status returns to NONE.
-        if ((int)GameObject.Find("ControlObject").GetComponent<StatusControl>().Status != (int)StatusControl.ActionStatus.NONE)
+        if (GameObject.Find("ControlObject").GetComponent<StatusControl>().Status != StatusControl.ActionStatus.NONE)
         {
             return;
         }
