@@ -75,17 +75,15 @@ public class CameraRotate : MonoBehaviour
         // y is clamped in raw units. With the 0.2 scale, [-20, 80] gives a pitch of -4 to 16
         // degrees.
         y = ClampAngle(y, yMinLimit, yMaxLimit);
-        float temp = 0.2f;
-        Quaternion rotation = Quaternion.Euler(y * temp, x * temp, 0);
+        float rotscale = 0.2f;
+        Quaternion rotation = Quaternion.Euler(y * rotscale, x * rotscale, 0);
         transform.rotation = rotation;
 
-        float x1 = movepos.x;
-        float y1 = movepos.y;
         // With zero translation and unit scale, these are the rotation applied to forward and to
         // right, pitch included.
-        var dir1 = Matrix4x4.TRS(Vector3.zero, rotation, new Vector3(1f, 1f, 1f)).MultiplyPoint(Vector3.forward);
-        var dir2 = Matrix4x4.TRS(Vector3.zero, rotation, new Vector3(1f, 1f, 1f)).MultiplyPoint(Vector3.right);
-        Vector3 pos = transform.position + (dir1 * y1 + dir2 * x1) * speed * Time.deltaTime;
+        var forward = Matrix4x4.TRS(Vector3.zero, rotation, new Vector3(1f, 1f, 1f)).MultiplyPoint(Vector3.forward);
+        var right = Matrix4x4.TRS(Vector3.zero, rotation, new Vector3(1f, 1f, 1f)).MultiplyPoint(Vector3.right);
+        Vector3 pos = transform.position + (forward * movepos.y + right * movepos.x) * speed * Time.deltaTime;
         // Height is pinned at 1.5, so moving along a pitched direction never changes altitude.
         _rigibody.position = new Vector3(pos.x, 1.5f, pos.z);
 

@@ -36,7 +36,6 @@ public class FingerControl : MonoBehaviour
     {
        
 
-        Vector3 angles = Quaternion.identity.eulerAngles;
         // Starts at 165 degrees yaw and level pitch.
         x = 165;
         y = 0;

@@ -55,8 +55,6 @@ public class FirstCameraRotate : MonoBehaviour
 				if (GameObject.Find ("ControlObject").GetComponent<StatusControl> ().Status != StatusControl.ActionStatus.ROMA) {
 						return;
 				}
-				float movex = movepos.x;
-				float movey = movepos.y;
 				// Clamping happens before scaling, so pitch stays between -4 and 16 degrees.
 				y = ClampAngle (y, yMinLimit, yMaxLimit);
 				float rotscale = 0.2f;
@@ -65,8 +63,8 @@ public class FirstCameraRotate : MonoBehaviour
 				//旋転する
 				transform.rotation = rotation;	
 
-				float h = movex;
-				float v = movey;
+				float h = movepos.x;
+				float v = movepos.y;
 				Vector3 pos = transform.position + ((Matrix4x4.TRS (Vector3.zero, rotation, new Vector3 (1, 1, 1))).MultiplyPoint (Vector3.forward) * v
 			+ (Matrix4x4.TRS (Vector3.zero, rotation, new Vector3 (1, 1, 1))).MultiplyPoint (Vector3.right) * h)
 

@@ -18,7 +18,6 @@ using UnityEngine;
 	
 		void Start ()
 		{	
-			Vector3 angles = Quaternion.identity.eulerAngles;
 			
 			// The camera starts at a yaw of -180 and a pitch of 11 degrees.
 			this.mx = -180f;

@@ -31,7 +31,6 @@ public class InsideCar : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        Vector3 angles = Quaternion.identity.eulerAngles;
         x = 0.0f;
         y = 0.0f;
 
