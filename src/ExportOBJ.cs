@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
@@ -24,29 +23,15 @@ public class ExportOBJ : MonoBehaviour
 
 	public void SaveObj()
 	{
-		int count = 0;
-		ArrayList mfs = new ArrayList();
-		Component[] mf = this.Scene.GetComponentsInChildren(typeof(MeshFilter));
-		for (int k = 0; k < mf.Length; k++)
-		{
-			count++;
-			mfs.Add(mf[k]);
-		}
+		MeshFilter[] mf = this.Scene.GetComponentsInChildren<MeshFilter>();
 		
 		// With no MeshFilter under Scene, nothing is deleted or written.
-		if (count > 0)
+		if (mf.Length > 0)
 		{
-			MeshFilter[] mfsarray = new MeshFilter[mfs.Count];
-			for (int ii = 0; ii < mfs.Count; ii++)
-			{
-				mfsarray[ii] = (MeshFilter)mfs[ii];
-			}
-
-
 			string filename = "House";
 			// File.Delete does not throw when the file is absent.
 			DeleteFile(Application.persistentDataPath, filename + ".obj");
-			MeshesToFile(mfsarray, Application.persistentDataPath, filename);
+			MeshesToFile(mf, Application.persistentDataPath, filename);
 		}
 	}
 
@@ -139,11 +124,11 @@ public class ExportOBJ : MonoBehaviour
 			return null;
 		}
 		
-		Mesh meh = mf.sharedMesh;
+		Mesh mesh = mf.sharedMesh;
 		Material[] sharedMaterials = mf.GetComponent<Renderer>().sharedMaterials;
 		StringBuilder sb = new StringBuilder();
 		sb.Append("g ").Append(mf.name).Append("\n");
-		foreach (Vector3 v in meh.vertices)
+		foreach (Vector3 v in mesh.vertices)
 		{
 			Vector3 wv = mf.transform.TransformPoint(v);
 			// X is negated to mirror into the OBJ handedness; the face winding is swapped below to
@@ -151,17 +136,17 @@ public class ExportOBJ : MonoBehaviour
 			sb.Append(string.Format("v {0} {1} {2}\n", new object[] {-wv.x, wv.y, wv.z}));
 		}
 		sb.Append("\n");
-		foreach (Vector3 v in meh.normals)
+		foreach (Vector3 v in mesh.normals)
 		{
 			Vector3 wv = mf.transform.TransformDirection(v);
 			sb.Append(string.Format("vn {0} {1} {2}\n", new object[] {-wv.x, wv.y, wv.z}));
 		}
 		sb.Append("\n");
-		foreach (Vector3 v in meh.uv)
+		foreach (Vector3 v in mesh.uv)
 		{	
 			sb.Append(string.Format("vt {0} {1}\n", new object[] {v.x, v.y}));
 		}
-		for (int material = 0; material < meh.subMeshCount; material++)
+		for (int material = 0; material < mesh.subMeshCount; material++)
 		{
 			sb.Append("\n");
 			// Needs a shared material for each submesh; fewer materials throw here.
@@ -189,7 +174,7 @@ public class ExportOBJ : MonoBehaviour
 			}
 			
 			
-			int[] triangles = meh.GetTriangles(material);
+			int[] triangles = mesh.GetTriangles(material);
 			for (int i = 0; i < triangles.Length; i += 3)
 			{
 				//Because we inverted the x-component, we also needed to alter the triangle winding.
@@ -202,9 +187,9 @@ public class ExportOBJ : MonoBehaviour
 		}
 		// OBJ indices are 1-based and global across groups. If the first mesh has 24 vertices,
 		// index 0 of the next mesh is written as 25.
-		ExportOBJ.vertexOffset  += meh.vertices.Length;
-		ExportOBJ.normalOffset  += meh.normals.Length;
-		ExportOBJ.uvOffset += meh.uv.Length;
+		ExportOBJ.vertexOffset  += mesh.vertices.Length;
+		ExportOBJ.normalOffset  += mesh.normals.Length;
+		ExportOBJ.uvOffset += mesh.uv.Length;
 		return sb.ToString();
 	}
 	private void Clear()

@@ -44,6 +44,8 @@ namespace UnityEngine
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
 
+        public T[] GetComponentsInChildren<T>() => GetComponentsInChildren(typeof(T)).Cast<T>().ToArray();
+
         /// <summary>The components of that type on this object and its active children.</summary>
         public Component[] GetComponentsInChildren(Type type)
         {
