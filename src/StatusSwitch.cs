@@ -22,19 +22,19 @@ public class StatusSwitch : MonoBehaviour
 
         GameObject maincamera = GameObject.Find("Main Camera");
 
-        bool obj = roam.activeSelf;
+        bool isRoam = roam.activeSelf;
 
-        if (obj)
+        if (isRoam)
         {
             // The camera is reset only when entering roam mode.
             maincamera.GetComponent<CameraRotate>().ResetAll();             //相机归位
         }
 
         // addUI is visible exactly when roam is hidden.
-        addUI.SetActive(!obj);
+        addUI.SetActive(!isRoam);
 
      
-        if (obj)
+        if (isRoam)
         {
             GameObject.Find("ControlObject").GetComponent<StatusControl>().Status = StatusControl.ActionStatus.ROMA;
         }

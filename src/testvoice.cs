@@ -28,7 +28,7 @@ public class testvoice : MonoBehaviour {
 	private GameObject Tracy;
 	private int currentHour;//当前时
 	private int currentMinute;//当前分
-	private int currentSccond;//当前秒
+	private int currentSecond;//当前秒
 	private int clipHour;//长度的时
 	private int clipMinute;//长度的分
 	private int clipSecond;//长度的秒
@@ -589,8 +589,8 @@ public class testvoice : MonoBehaviour {
 	void ShowAudioTime(){
 		currentHour = (int)music.time / 3600;
 		currentMinute = (int)(music.time - currentHour*3600) / 60;
-		currentSccond = (int)(music.time - currentHour * 3600 - currentMinute * 60);
-		audioTimeText.text = string.Format("{0:D2}:{1:D2}/{2:D2}:{3:D2}",currentMinute,currentSccond,clipMinute,clipSecond);
+		currentSecond = (int)(music.time - currentHour * 3600 - currentMinute * 60);
+		audioTimeText.text = string.Format("{0:D2}:{1:D2}/{2:D2}:{3:D2}",currentMinute,currentSecond,clipMinute,clipSecond);
 	}
 	/// <summary>
 	/// Seeks the animation and the narration to the same fraction, so both stay aligned across a
