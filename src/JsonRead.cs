@@ -9,7 +9,7 @@ public class JsonRead : MonoBehaviour
     /// Returns null when the file is missing or empty. filepath is appended as is, so it must begin
     /// with a separator, e.g. "/data.json".
     /// </summary>
-    public static KHouse LoadJsonFormFile(String filepath)        //加载Json文件KHouse类
+    public static KHouse LoadJsonFromFile(String filepath)        //加载Json文件KHouse类
     {
         String path = Application.persistentDataPath + filepath;
         if (!File.Exists(path))
@@ -22,8 +22,7 @@ public class JsonRead : MonoBehaviour
             string str = streamReader.ReadToEnd();
             if (str.Length > 0)
             {
-                KHouse builddata = JsonUtility.FromJson<KHouse>(str);
-                return builddata;
+                return JsonUtility.FromJson<KHouse>(str);
             }
         }
         return null;

@@ -14,7 +14,7 @@ public class ReadFile : MonoBehaviour {
         CreateFile(Application.persistentDataPath, "FileName.txt", "test");
 
         // HouseData stays null when data.json is missing or empty.
-        HouseData = JsonRead.LoadJsonFormFile("/data.json");
+        HouseData = JsonRead.LoadJsonFromFile("/data.json");
 
     }
 	
