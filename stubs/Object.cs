@@ -44,14 +44,12 @@ namespace UnityEngine
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
 
-        public T[] GetComponentsInChildren<T>() => GetComponentsInChildren(typeof(T)).Cast<T>().ToArray();
-
         /// <summary>The components of that type on this object and its active children.</summary>
-        public Component[] GetComponentsInChildren(Type type)
+        public T[] GetComponentsInChildren<T>()
         {
             List<Component> found = new List<Component>();
-            Collect(transform, type, found);
-            return found.ToArray();
+            Collect(transform, typeof(T), found);
+            return found.Cast<T>().ToArray();
         }
 
         static void Collect(Transform t, Type type, List<Component> found)
@@ -146,11 +144,11 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
-            MonoBehaviour[] scripts = transform.GetComponentsInChildren(typeof(MonoBehaviour)).Cast<MonoBehaviour>().ToArray();
+            MonoBehaviour[] scripts = transform.GetComponentsInChildren<MonoBehaviour>();
             if (value)
             {
                 active = true;
-                scripts = transform.GetComponentsInChildren(typeof(MonoBehaviour)).Cast<MonoBehaviour>().Except(scripts).ToArray();
+                scripts = transform.GetComponentsInChildren<MonoBehaviour>().Except(scripts).ToArray();
             }
             else
             {
